@@ -28,7 +28,7 @@ public class DialogControl : MonoBehaviour {
     private int cloudSpeedNum;
 
     /// <summary>
-    /// Written by FarmControl from the host's reply after a successful cloud boost.
+    /// Written by TitleControl from the home info and by FarmControl after a successful cloud boost.
     /// </summary>
     public int CloudSpeedNum {
         get {
@@ -134,9 +134,7 @@ public class DialogControl : MonoBehaviour {
         // and this line throws.
         int cloudSpeedTimeNum = GameObject.Find("TitleView").GetComponent<TitleControl>().CloudSpeedTime;
         Debug.Log(cloudSpeedNum + "cloudSpeedNum" + cloudSpeedTimeNum + "time");
-        // Order matters: with count 0 and no cooldown this first branch still opens the dialog, so
-        // the "used up" toast only shows while a cooldown is also running.
-        if (cloudSpeedNum >= 0 && cloudSpeedTimeNum <= 0) {
+        if (cloudSpeedNum > 0 && cloudSpeedTimeNum <= 0) {
             dialog.SetActive(true);
             cloud_speed.SetActive(true);
         } else if (cloudSpeedNum <= 0) {
