@@ -14,6 +14,8 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener {
     private AndroidJavaObject mainActivity;
     private Coroutine flyCloudControl;
     private GameObject flyCloud;
+    //田地列表请求中
+    private bool landListLoading;
 
     void Awake() {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -29,6 +31,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener {
         // Any exception from the Java bridge is caught, so a missing host method falls back to
         // sample data instead of breaking Start.
         try {
+            landListLoading = true;
             //调用安卓端方法获取田地的列表数据
             mainActivity.Call("getListLand", new GameListenerHelper.ICallBackListener(this));
         } catch (System.Exception e) {
@@ -89,6 +92,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener {
     //farmland初始化
     public void onInitFarmResult(LandEntity[] landList) {
         Debug.Log("onInitFarmResult" + (landList == null ? 0 : landList.Length));
+        landListLoading = false;
         if (landList != null) {
             for (int i = 0; i < landList.Length; i++) {
                 //更新地块状态
@@ -157,10 +161,14 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener {
     //获取数据出错
     public void onError(string message) {
         Debug.Log("Farm Error" + message);
-        // Any host error closes the cloud dialog and reloads lands, even for errors unrelated to
-        // the cloud boost.
+        // Any host error closes the cloud dialog, even for errors unrelated to the cloud boost, and
+        // reloads lands, unless it answers the land list request itself, which is not asked again.
         GameObject.Find("dialog").GetComponent<DialogControl>().closeCloudSpeedDialog();
-        getLandList();
+        if (landListLoading) {
+            landListLoading = false;
+        } else {
+            getLandList();
+        }
     }
 
     private IEnumerator showCloudSpeedAnimation() {

@@ -11,8 +11,8 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
     public GameObject wareItem;
     private int clickType;
     /// <summary>
-    /// Fixed slots for a 4-column grid, nine positions in all; a list longer than nine throws
-    /// IndexOutOfRange.
+    /// Fixed slots for a 4-column grid, nine positions in all; from the tenth on, items go on in
+    /// rows below the last one, at the spacing of the last two.
     /// </summary>
     private float[] wareItemX={-220, -70, 70, 220, -220, -70, 70, 220, -220 };
     private float[] wareItemY={190, 190, 190, 190, 20, 20, 20, 20, -160 };
@@ -58,7 +58,7 @@ public class HomeWareControl : MonoBehaviour, GameListenerHelper.IHomeWareListen
             for (int i = 0; i < landList.Length; i++) {
                 GameObject gameObj = Instantiate(wareItem, new Vector2(0, 0), Quaternion.identity) as GameObject;
                 gameObj.transform.parent = wareGrid.transform;
-                gameObj.transform.localPosition = new Vector2(wareItemX[i], wareItemY[i]);
+                gameObj.transform.localPosition = new Vector2(wareItemX[i % 4], i < wareItemY.Length ? wareItemY[i] : wareItemY[8] + (wareItemY[8] - wareItemY[4]) * (i / 4 - 2));
                 // clickType is the tab recorded when the request went out, so a reply arriving
                 // after a tab switch is drawn with the newer type.
                 switch (clickType) {

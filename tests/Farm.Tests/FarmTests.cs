@@ -125,6 +125,12 @@ public class FarmTests {
         play("'coins':0", "'status':1,'ownNum':6", "'status':1,'ownNum':3");
         tap("dialog", "showHomeWareDialog");
         Assert.Equal(new[] { "白菜:6", "番茄:3" }, items("wareGrid"));
+        //九格以外的物品接着往下排
+        GameObject.Find("wareTab").GetComponent<HomeWareControl>().onHomeWareListResult(Enumerable.Range(1, 10).Select(n => new LandEntity { id = 1, ownNum = n }).ToArray());
+        Engine.run(0.1f);
+        Transform tenth = GameObject.Find("wareGrid").transform.GetChild(9);
+        Assert.Equal("10", tenth.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal((-70f, -160f), (tenth.localPosition.x, tenth.localPosition.y));
         tap("dialog", "closeHomeWareDialog");
         Assert.False(shown("homeWare"));
     }
@@ -169,6 +175,23 @@ public class FarmTests {
         tap("dialog", "showHomeWareDialog");
         tap("wareTab", "setContentList", 7);
         Assert.Equal(new[] { "白菜:4" }, items("wareGrid"));
+        //田地列表本身出错时不再反复请求
+        ListLandFails host = new ListLandFails();
+        UnityPlayer.currentActivity = host;
+        FarmScene.start();
+        Assert.Equal(1, host.calls);
+    }
+
+    //田地列表总是回复出错的安卓端，请求太多次就抛出
+    public class ListLandFails {
+        public int calls;
+
+        public void getListLand(AndroidJavaProxy callback) {
+            if (++calls > 3) {
+                throw new System.Exception("too many getListLand");
+            }
+            callback.Invoke("onFarmLandListSuccess", false, "网络错误");
+        }
     }
 
     //以下是各个任务依赖的规则
