@@ -88,7 +88,7 @@ public class FarmControl : MonoBehaviour, GameListenerHelper.IFarmListener {
         }
     }
 
-    /////////////////////////////////////////回调–>安卓端插件(AndroidPluginHelper.IHomeListener	onInitResult)
+    /////////////////////////////////////////回调–>安卓端插件(GameListenerHelper.IFarmListener	onInitFarmResult)
     //farmland初始化
     public void onInitFarmResult(LandEntity[] landList) {
         Debug.Log("onInitFarmResult" + (landList == null ? 0 : landList.Length));

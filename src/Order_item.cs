@@ -29,7 +29,7 @@ public class Order_item : MonoBehaviour {
     public SeedSprite[] Sprites; // 把弹出条目 与 图片 组成一个结构体去设置
 
     //种子的种类
-    public Dictionary<SeedType, Sprite> ColorDic;
+    public Dictionary<SeedType, Sprite> SpriteDic;
 
     public SeedType Spriteflower;
 
@@ -44,10 +44,10 @@ public class Order_item : MonoBehaviour {
     /// Builds the lookup once; a duplicate seedType keeps only its first sprite.
     /// </summary>
     void Awake() {
-        ColorDic = new Dictionary<SeedType, Sprite>();
+        SpriteDic = new Dictionary<SeedType, Sprite>();
         for (int i = 0, len = Sprites.Length; i < len; i++) {
-            if (!ColorDic.ContainsKey(Sprites[i].seedType)) {
-                ColorDic.Add(Sprites[i].seedType, Sprites[i].seedsprite);
+            if (!SpriteDic.ContainsKey(Sprites[i].seedType)) {
+                SpriteDic.Add(Sprites[i].seedType, Sprites[i].seedsprite);
             }
         }
     }
@@ -86,8 +86,8 @@ public class Order_item : MonoBehaviour {
                 Spriteflower = SeedType.BAI_CAI;
                 break;
         }
-        if (ColorDic.ContainsKey(Spriteflower)) {
-            spriteCompent.sprite = ColorDic[Spriteflower];
+        if (SpriteDic.ContainsKey(Spriteflower)) {
+            spriteCompent.sprite = SpriteDic[Spriteflower];
         }
     }
 
